@@ -189,16 +189,16 @@ public class GameTests
 	public void OptionsRecordTypeFallsBackOnARefusalAndIgnoresWhatTheDeviceLacks()
 	{
 		Open("OptionsPanel");
-		Everyplay.userGrantsPermission = false;
-		Click("OptionsPanel/m_audioOnlyButton");
-		Assert.Equal(GameState.EveryplayRecordType.NoFaceCam, GameState.Instance.RecordType);
-		Everyplay.permissionGranted = true;
 		Click("OptionsPanel/m_audioOnlyButton");
 		Everyplay.videoRecordingSupported = false;
 		Click("OptionsPanel/m_faceCamButton");
 		Assert.Equal(GameState.EveryplayRecordType.AudioOnly, GameState.Instance.RecordType);
-		Click("OptionsPanel/m_noFaceCamButton");
+		Everyplay.videoRecordingSupported = true;
+		Everyplay.permissionGranted = Everyplay.userGrantsPermission = false;
+		Click("OptionsPanel/m_faceCamButton");
+		Assert.Equal(GameState.EveryplayRecordType.NoFaceCam, GameState.Instance.RecordType);
 		Everyplay.audioRecordingSupported = false;
+		Everyplay.permissionGranted = true;
 		Click("OptionsPanel/m_audioOnlyButton");
 		Assert.Equal(GameState.EveryplayRecordType.NoFaceCam, GameState.Instance.RecordType);
 	}

@@ -41,7 +41,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (var invoke in Player.s_invokes.FindAll(invoke => invoke.time <= Time.realtimeSinceStartup))
+			foreach ((MonoBehaviour owner, string methodName, float time) invoke in Player.s_invokes.FindAll(invoke => invoke.time <= Time.realtimeSinceStartup))
 			{
 				Player.s_invokes.Remove(invoke);
 				invoke.owner.Call(invoke.methodName);
