@@ -45,7 +45,7 @@ public class MissionManager : MonoBehaviour
 	{
 		this.Mission = this.CurrentMissionData;
 		this.CurrentObjectiveData = this.Mission.PrimaryObjective;
-		this.Objectives = new List<Objective> { new Objective() };
+		this.Objectives = new List<Objective> { new Objective { ObjectiveData = this.CurrentObjectiveData } };
 	}
 }
 
@@ -77,6 +77,7 @@ public class ClearTheAreaWithSkill : ObjectiveData
 
 public class Objective
 {
+	public ObjectiveData ObjectiveData;
 	public ObjectiveResult ObjectiveResult;
 }
 

@@ -125,7 +125,7 @@ public class MissionRecapPanel : MonoBehaviour
 			if (active)
 			{
 				Objective objective = MissionManager.Instance.Objectives[i];
-				this.m_objectives[i].text = MissionManager.Instance.CurrentObjectiveData.Description;
+				this.m_objectives[i].text = objective.ObjectiveData.Description;
 				int num3 = 0;
 				// Only completed objectives earn experience.
 				if (objective.ObjectiveResult == ObjectiveResult.Complete)

@@ -346,7 +346,10 @@ public class GameTests
 		MissionTracker.Instance.SelectedMission = new AvailableMission { HotspotId = "ruins", LocationName = "Old Ruins", HotspotType = HotspotType.DangerZoneHotspot };
 		Open("MissionObjectivesPanel");
 		Click("MissionObjectivesPanel/m_okButton");
+		MissionManager.Instance.Objectives.Add(new Objective { ObjectiveData = new ObjectiveData { Description = "Find the relic" } });
 		Open("MissionRecapPanel");
+		Assert.Equal("Clear the area with Shockwave", Text("MissionRecapPanel/row0/m_objectives0"));
+		Assert.Equal("Find the relic", Text("MissionRecapPanel/row1/m_objectives1"));
 		Assert.Equal("0", Text("MissionRecapPanel/m_totalExperience"));
 		Click("MissionRecapPanel/m_backButton");
 		Assert.False(Shown("MissionRecapPanel/m_resultsWidget"));
