@@ -114,9 +114,9 @@ public class MissionRecapPanel : MonoBehaviour
 	{
 		this.m_header.text = this.m_mission.LocationName;
 		this.m_subHeader.text = MissionManager.Instance.CurrentObjectiveData.Description;
-		int num = 0;
-		int num2 = this.m_objectives.Length;
-		for (int i = 0; i < num2; i++)
+		int totalExperience = 0;
+		int count = this.m_objectives.Length;
+		for (int i = 0; i < count; i++)
 		{
 			// Label rows beyond the number of objectives are hidden through their parent.
 			// m_rewards must be at least as long as m_objectives.
@@ -126,18 +126,18 @@ public class MissionRecapPanel : MonoBehaviour
 			{
 				Objective objective = MissionManager.Instance.Objectives[i];
 				this.m_objectives[i].text = objective.ObjectiveData.Description;
-				int num3 = 0;
+				int experience = 0;
 				// Only completed objectives earn experience.
 				if (objective.ObjectiveResult == ObjectiveResult.Complete)
 				{
-					num3 = ObjectiveData.GetExperienceValueForStatIndex(this.m_mission.PreviousStatRequirementIndex);
+					experience = ObjectiveData.GetExperienceValueForStatIndex(this.m_mission.PreviousStatRequirementIndex);
 				}
-				this.m_rewards[i].text = num3.ToString();
-				num += num3;
+				this.m_rewards[i].text = experience.ToString();
+				totalExperience += experience;
 			}
 		}
 		// "n0" adds group separators with no decimals, e.g. 12500 becomes "12,500" in an English
 		// culture.
-		this.m_totalExperience.text = num.ToString("n0");
+		this.m_totalExperience.text = totalExperience.ToString("n0");
 	}
 }

@@ -43,9 +43,9 @@ public class NotEnoughPanel : MonoBehaviour
 	/// </summary>
 	public static void Display(NotEnoughPanel.DisplayType displayType)
 	{
-		GameObject gameObject = PanelManager.Instance.AddPanel("NotEnoughPanel");
-		NotEnoughPanel component = gameObject.GetComponent<NotEnoughPanel>();
-		component.PanelDisplayType = displayType;
+		GameObject panelObject = PanelManager.Instance.AddPanel("NotEnoughPanel");
+		NotEnoughPanel panel = panelObject.GetComponent<NotEnoughPanel>();
+		panel.PanelDisplayType = displayType;
 	}
 
 	private void OnPanelDisplayTypeSet()

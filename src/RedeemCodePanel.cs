@@ -82,15 +82,15 @@ public class RedeemCodePanel : MonoBehaviour
 
 	private void OnRedeemButtonPressed()
 	{
-		string text = string.Empty;
+		string code = string.Empty;
 		int count = this.m_inputFields.Count;
 		for (int i = 0; i < count; i++)
 		{
 			// Fields are joined in list order with no separator, e.g. "ABCD" and "EFGH" become
 			// "ABCDEFGH".
-			text += this.m_inputFields[i].label.text;
+			code += this.m_inputFields[i].label.text;
 		}
-		base.StartCoroutine(this.RedeemCode(text));
+		base.StartCoroutine(this.RedeemCode(code));
 		SfxLibrary.Instance.OnUiConfirm();
 	}
 

@@ -47,8 +47,8 @@ public class RegistrationPanel : MonoBehaviour
 	private void SetPage(int page)
 	{
 		this.m_pageIndex = page;
-		int num = this.m_pages.Length;
-		for (int i = 0; i < num; i++)
+		int count = this.m_pages.Length;
+		for (int i = 0; i < count; i++)
 		{
 			this.m_pages[i].gameObject.SetActive(i == this.m_pageIndex);
 		}
@@ -115,10 +115,10 @@ public class RegistrationPanel : MonoBehaviour
 		}
 		else
 		{
-			StreamWriter streamWriter2 = File.CreateText(Application.persistentDataPath + "/" + fileName);
-			streamWriter2.BaseStream.Seek(0L, SeekOrigin.End);
-			streamWriter2.WriteLine(line);
-			streamWriter2.Close();
+			StreamWriter streamWriter = File.CreateText(path);
+			streamWriter.BaseStream.Seek(0L, SeekOrigin.End);
+			streamWriter.WriteLine(line);
+			streamWriter.Close();
 		}
 	}
 

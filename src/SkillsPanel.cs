@@ -40,21 +40,21 @@ public class SkillsPanel : MonoBehaviour
 				while (enumerator.MoveNext())
 				{
 					KeyValuePair<string, UpgradeableDefinition> current = enumerator.Current;
-					UpgradeableDefinition value = current.Value;
+					UpgradeableDefinition skillDefinition = current.Value;
 					// Basic attacks are always marked selected and are not listed. Skills whose
 					// type contains "Spawn" are skipped.
-					if (value.UpgradeType.Contains("BasicAttack"))
+					if (skillDefinition.UpgradeType.Contains("BasicAttack"))
 					{
-						value.IsSelected = true;
+						skillDefinition.IsSelected = true;
 					}
 					else
 					{
-						if (!value.UpgradeType.Contains("Spawn"))
+						if (!skillDefinition.UpgradeType.Contains("Spawn"))
 						{
-							GameObject gameObject = NGUITools.AddChild(this.m_grid.gameObject, this.m_upgradeListItemPrefab);
-							CharacterSkillListItem component = gameObject.GetComponent<CharacterSkillListItem>();
-							component.Definition = value;
-							this.m_listItems.Add(component);
+							GameObject listItemObject = NGUITools.AddChild(this.m_grid.gameObject, this.m_upgradeListItemPrefab);
+							CharacterSkillListItem listItem = listItemObject.GetComponent<CharacterSkillListItem>();
+							listItem.Definition = skillDefinition;
+							this.m_listItems.Add(listItem);
 						}
 					}
 				}

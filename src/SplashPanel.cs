@@ -110,14 +110,14 @@ public class SplashPanel : MonoBehaviour
 		LoadManager.OnLoadCompleted -= new LoadManager.LoadManagerHandler(this.OnLoadCompleted);
 		// Keeps the splash up for at least m_minLoadTime. E.g. a load finishing after 1.2 s with a
 		// 3 s minimum exits 1.8 s later.
-		float num = Time.realtimeSinceStartup - this.m_loadStartTime;
-		if (num >= this.m_minLoadTime)
+		float loadTime = Time.realtimeSinceStartup - this.m_loadStartTime;
+		if (loadTime >= this.m_minLoadTime)
 		{
 			this.Exit();
 		}
 		else
 		{
-			base.Invoke("Exit", this.m_minLoadTime - num);
+			base.Invoke("Exit", this.m_minLoadTime - loadTime);
 		}
 	}
 
