@@ -41,7 +41,6 @@ public class ObbDownloadPanel : MonoBehaviour
 			this.m_onComplete();
 		}
 		base.gameObject.SetActive(false);
-		yield break;
 	}
 
 	private void OnDownloadButtonPressed()

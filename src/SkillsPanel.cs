@@ -39,8 +39,7 @@ public class SkillsPanel : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					KeyValuePair<string, UpgradeableDefinition> current = enumerator.Current;
-					UpgradeableDefinition skillDefinition = current.Value;
+					UpgradeableDefinition skillDefinition = enumerator.Current.Value;
 					// Basic attacks are always marked selected and are not listed. Skills whose
 					// type contains "Spawn" are skipped.
 					if (skillDefinition.UpgradeType.Contains("BasicAttack"))
